@@ -1,0 +1,35 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Microsoft.Win32;
+using SHashTool;
+using Xunit;
+
+public class Tests
+{
+    private static void callPrivate(string name, params object[] args)
+    {
+        typeof(Program).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
+    }
+
+    [Fact]
+    public void HashesStringAndFile()
+    {
+        Assert.Equal("900150983CD24FB0D6963F7D28E17F72", CalHash.OneHash(new MemoryStream(CalHash.byteArr("abc", "字符串")), "MD5"));
+        string file = Path.GetTempFileName();
+        File.WriteAllText(file, "abc");
+        using (Stream fs = File.OpenRead(file))
+        {
+            Assert.Equal("A9993E364706816ABA3E25717850C26C9CD0D89D", CalHash.OneHash(fs, "SHA1"));
+        }
+    }
+
+    [Fact]
+    public void StartRegistersFileTypeIcons()
+    {
+        Registry.SetValue("HKEY_CLASSES_ROOT\\.vhash", "", "vhash_auto_file");
+        callPrivate("regIcon");
+        Assert.Equal("vhashfile", Registry.GetValue("HKEY_CLASSES_ROOT\\.vhash", "", null));
+        Assert.EndsWith("\\icon\\RH.ico", (string)Registry.GetValue("HKEY_CLASSES_ROOT\\rhashfile\\DefaultIcon", "", null));
+    }
+}
