@@ -83,24 +83,21 @@ namespace SHashTool
             regm.StartInfo.CreateNoWindow = true;
             regm.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             regm.Start();
-            regm.WaitForExit();
-            // The child's exit is awaited before "exit" is written to its redirected input, so the
-            // write only reaches a process that has already ended.
             regm.StandardInput.WriteLine("exit");
+            regm.WaitForExit();
             regm.Close();
             mut.ReleaseMutex();//互斥量解锁
         }
         public static void regMenu()
         {
-            // The regasm path carries a trailing space, which ends up inside FileName.
-            string com = Application.StartupPath + "\\regasm ";
+            string com = System.IO.Path.Combine(Application.StartupPath, "regasm.exe");
             string arg = "\"" + Application.StartupPath + "\\SHash.dll\" /CodeBase ";
             exeGen(com,arg);
             MessageBox.Show("右键菜单注册成功！", "提示");
         }
         public static void unregMenu()
         {
-            string com = Application.StartupPath + "\\regasm ";
+            string com = System.IO.Path.Combine(Application.StartupPath, "regasm.exe");
             string arg = "/unregister \"" + Application.StartupPath + "\\SHash.dll\" /CodeBase ";
             exeGen(com, arg);
             MessageBox.Show("右键菜单删除成功！", "提示");

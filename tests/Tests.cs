@@ -32,4 +32,18 @@ public class Tests
         Assert.Equal("vhashfile", Registry.GetValue("HKEY_CLASSES_ROOT\\.vhash", "", null));
         Assert.EndsWith("\\icon\\RH.ico", (string)Registry.GetValue("HKEY_CLASSES_ROOT\\rhashfile\\DefaultIcon", "", null));
     }
+
+    [Fact]
+    public void RegasmRegistersAndRemovesMenu()
+    {
+        string dir = AppDomain.CurrentDomain.BaseDirectory;
+        string regasm = Path.Combine(dir, "regasm.exe");
+        string dll = "\"" + Path.Combine(dir, "SHash.dll") + "\" /CodeBase";
+        callPrivate("exeGen", regasm, dll);
+        callPrivate("exeGen", regasm, "/unregister " + dll);
+        Assert.Null(Registry.ClassesRoot.OpenSubKey("*\\shell\\SHash"));
+        callPrivate("exeGen", regasm, dll);
+        string command = (string)Registry.GetValue("HKEY_CLASSES_ROOT\\*\\shell\\SHash\\command", "", null);
+        Assert.Equal("\"" + Path.Combine(dir, "SHashTool.exe") + "\" \"%1\"", command);
+    }
 }
