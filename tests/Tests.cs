@@ -46,4 +46,12 @@ public class Tests
         string command = (string)Registry.GetValue("HKEY_CLASSES_ROOT\\*\\shell\\SHash\\command", "", null);
         Assert.Equal("\"" + Path.Combine(dir, "SHashTool.exe") + "\" \"%1\"", command);
     }
+
+    [Fact]
+    public void MachineCodeIsStableMd5()
+    {
+        string code = Program.Menum();
+        Assert.Matches("^[0-9A-F]{32}$", code);
+        Assert.Equal(code, Program.Menum());
+    }
 }
