@@ -68,7 +68,7 @@ namespace SHashTool
             // frm is set only in Main, so calling this before Application.Run starts fails.
             frm.button13();
         }
-        static void exeGen(string com, string arg)
+        static bool exeGen(string com, string arg)
         {
             // The mutex is unnamed and created per call, so it is never shared between calls or
             // processes.
@@ -85,22 +85,22 @@ namespace SHashTool
             regm.Start();
             regm.StandardInput.WriteLine("exit");
             regm.WaitForExit();
+            bool ok = regm.ExitCode == 0;
             regm.Close();
             mut.ReleaseMutex();//互斥量解锁
+            return ok;
         }
         public static void regMenu()
         {
             string com = System.IO.Path.Combine(Application.StartupPath, "regasm.exe");
             string arg = "\"" + Application.StartupPath + "\\SHash.dll\" /CodeBase ";
-            exeGen(com,arg);
-            MessageBox.Show("右键菜单注册成功！", "提示");
+            MessageBox.Show(exeGen(com,arg) ? "右键菜单注册成功！" : "右键菜单注册失败！", "提示");
         }
         public static void unregMenu()
         {
             string com = System.IO.Path.Combine(Application.StartupPath, "regasm.exe");
             string arg = "/unregister \"" + Application.StartupPath + "\\SHash.dll\" /CodeBase ";
-            exeGen(com, arg);
-            MessageBox.Show("右键菜单删除成功！", "提示");
+            MessageBox.Show(exeGen(com, arg) ? "右键菜单删除成功！" : "右键菜单删除失败！", "提示");
         }
         public static string Menum()
         {

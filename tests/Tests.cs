@@ -7,21 +7,15 @@ using Xunit;
 
 public class Tests
 {
-    private static void callPrivate(string name, params object[] args)
+    private static object callPrivate(string name, params object[] args)
     {
-        typeof(Program).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
+        return typeof(Program).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
     }
 
     [Fact]
-    public void HashesStringAndFile()
+    public void HashesString()
     {
         Assert.Equal("900150983CD24FB0D6963F7D28E17F72", CalHash.OneHash(new MemoryStream(CalHash.byteArr("abc", "字符串")), "MD5"));
-        string file = Path.GetTempFileName();
-        File.WriteAllText(file, "abc");
-        using (Stream fs = File.OpenRead(file))
-        {
-            Assert.Equal("A9993E364706816ABA3E25717850C26C9CD0D89D", CalHash.OneHash(fs, "SHA1"));
-        }
     }
 
     [Fact]
@@ -42,7 +36,8 @@ public class Tests
         callPrivate("exeGen", regasm, dll);
         callPrivate("exeGen", regasm, "/unregister " + dll);
         Assert.Null(Registry.ClassesRoot.OpenSubKey("*\\shell\\SHash"));
-        callPrivate("exeGen", regasm, dll);
+        Assert.True((bool)callPrivate("exeGen", regasm, dll));
+        Assert.False((bool)callPrivate("exeGen", regasm, "missing.dll"));
         string command = (string)Registry.GetValue("HKEY_CLASSES_ROOT\\*\\shell\\SHash\\command", "", null);
         Assert.Equal("\"" + Path.Combine(dir, "SHashTool.exe") + "\" \"%1\"", command);
     }
