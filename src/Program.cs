@@ -72,23 +72,25 @@ namespace SHashTool
         {
             // The mutex is unnamed and created per call, so it is never shared between calls or
             // processes.
-            Mutex mut = new Mutex();
-            mut.WaitOne();//互斥量锁
-            Process regm = new Process();
-            regm.StartInfo.FileName = com;
-            regm.StartInfo.Arguments = arg;
-            regm.StartInfo.UseShellExecute = false;
-            regm.StartInfo.RedirectStandardInput = true;
-            regm.StartInfo.RedirectStandardOutput = true;
-            regm.StartInfo.CreateNoWindow = true;
-            regm.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-            regm.Start();
-            regm.StandardInput.WriteLine("exit");
-            regm.WaitForExit();
-            bool ok = regm.ExitCode == 0;
-            regm.Close();
-            mut.ReleaseMutex();//互斥量解锁
-            return ok;
+            using (Mutex mut = new Mutex())
+            using (Process regm = new Process())
+            {
+                mut.WaitOne();//互斥量锁
+                regm.StartInfo.FileName = com;
+                regm.StartInfo.Arguments = arg;
+                regm.StartInfo.UseShellExecute = false;
+                regm.StartInfo.RedirectStandardInput = true;
+                regm.StartInfo.RedirectStandardOutput = true;
+                regm.StartInfo.CreateNoWindow = true;
+                regm.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                regm.Start();
+                regm.StandardInput.WriteLine("exit");
+                regm.WaitForExit();
+                bool ok = regm.ExitCode == 0;
+                regm.Close();
+                mut.ReleaseMutex();//互斥量解锁
+                return ok;
+            }
         }
         public static void regMenu()
         {
