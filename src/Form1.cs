@@ -20,7 +20,7 @@ namespace SHashTool
             cmbHash.Items.AddRange(new object[] { "MD5", "SHA1", "SHA256" });
             cmbHash.SelectedIndex = 0;
             Controls.AddRange(new Control[] { txtInput, cmbType, cmbHash, txtResult });
-            addButton("计算", 250, 40, (s, e) => button13());
+            addButton("计算", 250, 40, (s, e) => Calculate());
             addButton("注册右键菜单", 10, 100, (s, e) => Program.regMenu());
             addButton("删除右键菜单", 130, 100, (s, e) => Program.unregMenu());
             addButton("机器码", 250, 100, (s, e) => txtResult.Text = Program.Menum());
@@ -30,7 +30,7 @@ namespace SHashTool
                 if (Program.strArgs != null)
                 {
                     txtInput.Text = Program.strArgs[0];
-                    Program.AnAn();
+                    Program.Calculate();
                 }
             };
         }
@@ -40,7 +40,7 @@ namespace SHashTool
             btn.Click += click;
             Controls.Add(btn);
         }
-        public void button13()
+        public void Calculate()
         {
             if (txtInput.Text == "")
             {

@@ -63,10 +63,10 @@ namespace SHashTool
                 Microsoft.Win32.Registry.SetValue(keys + "\\rhashfile\\DefaultIcon", "", dir);
             }
         }
-        public static void AnAn()
+        public static void Calculate()
         {
             // frm is set only in Main, so calling this before Application.Run starts fails.
-            frm.button13();
+            frm.Calculate();
         }
         static bool exeGen(string com, string arg)
         {
