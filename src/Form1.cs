@@ -23,7 +23,7 @@ namespace SHashTool
             addButton("计算", 250, 40, (s, e) => Calculate());
             addButton("注册右键菜单", 10, 100, (s, e) => Program.regMenu());
             addButton("删除右键菜单", 130, 100, (s, e) => Program.unregMenu());
-            addButton("机器码", 250, 100, (s, e) => txtResult.Text = Program.Menum());
+            addButton("机器码", 250, 100, (s, e) => txtResult.Text = Program.MachineCode());
             // frm is set only after the constructor returns, so the start argument is hashed on Load.
             Load += (s, e) =>
             {

@@ -104,23 +104,23 @@ namespace SHashTool
             string arg = "/unregister \"" + Application.StartupPath + "\\SHash.dll\" /CodeBase ";
             MessageBox.Show(exeGen(com, arg) ? "右键菜单删除成功！" : "右键菜单删除失败！", "提示");
         }
-        public static string Menum()
+        public static string MachineCode()
         {
-            string reg = "";
+            string code = "";
            ManagementClass mclass = new ManagementClass("Win32_Processor");
             ManagementObjectCollection moc = mclass.GetInstances();
             foreach (ManagementObject mo in moc)
             {
                 // Value may be null on some machines, and ToString would then throw.
-                reg += mo.Properties["ProcessorId"].Value.ToString();
+                code += mo.Properties["ProcessorId"].Value.ToString();
             }
             // The fixed suffix is appended after the IDs of every processor, so the MD5 changes if
             // the processor count or order changes.
-            reg += "haha";
-            byte[] data = CalHash.byteArr(reg, "字符串");
+            code += "haha";
+            byte[] data = CalHash.byteArr(code, "字符串");
             System.IO.MemoryStream fs = new System.IO.MemoryStream(data);
-            reg = CalHash.OneHash(fs, "MD5");
-            return reg;
+            code = CalHash.OneHash(fs, "MD5");
+            return code;
         }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for WMI (System.Management), which Mono does not implement, with only the members that
-// Program.Menum calls: one Win32_Processor per processor in /proc/cpuinfo, its ProcessorId being
+// Stand-in for WMI (System.Management), which Mono lacks, with only the members that
+// Program.MachineCode calls: one Win32_Processor per processor in /proc/cpuinfo, its ProcessorId being
 // that processor's feature line (flags on x86, Features on Arm).
 using System.Collections.Generic;
 using System.IO;

@@ -45,8 +45,8 @@ public class Tests
     [Fact]
     public void MachineCodeIsStableMd5()
     {
-        string code = Program.Menum();
+        string code = Program.MachineCode();
         Assert.Matches("^[0-9A-F]{32}$", code);
-        Assert.Equal(code, Program.Menum());
+        Assert.Equal(code, Program.MachineCode());
     }
 }
