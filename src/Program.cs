@@ -68,7 +68,7 @@ namespace SHashTool
             // frm is set only in Main, so calling this before Application.Run starts fails.
             frm.Calculate();
         }
-        static bool exeGen(string com, string arg)
+        static bool runExe(string com, string arg)
         {
             // The mutex is unnamed and created per call, so it is never shared between calls or
             // processes.
@@ -96,13 +96,13 @@ namespace SHashTool
         {
             string com = System.IO.Path.Combine(Application.StartupPath, "regasm.exe");
             string arg = "\"" + Application.StartupPath + "\\SHash.dll\" /CodeBase ";
-            MessageBox.Show(exeGen(com,arg) ? "右键菜单注册成功！" : "右键菜单注册失败！", "提示");
+            MessageBox.Show(runExe(com,arg) ? "右键菜单注册成功！" : "右键菜单注册失败！", "提示");
         }
         public static void unregMenu()
         {
             string com = System.IO.Path.Combine(Application.StartupPath, "regasm.exe");
             string arg = "/unregister \"" + Application.StartupPath + "\\SHash.dll\" /CodeBase ";
-            MessageBox.Show(exeGen(com, arg) ? "右键菜单删除成功！" : "右键菜单删除失败！", "提示");
+            MessageBox.Show(runExe(com, arg) ? "右键菜单删除成功！" : "右键菜单删除失败！", "提示");
         }
         public static string MachineCode()
         {

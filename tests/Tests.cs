@@ -33,11 +33,11 @@ public class Tests
         string dir = AppDomain.CurrentDomain.BaseDirectory;
         string regasm = Path.Combine(dir, "regasm.exe");
         string dll = "\"" + Path.Combine(dir, "SHash.dll") + "\" /CodeBase";
-        callPrivate("exeGen", regasm, dll);
-        callPrivate("exeGen", regasm, "/unregister " + dll);
+        callPrivate("runExe", regasm, dll);
+        callPrivate("runExe", regasm, "/unregister " + dll);
         Assert.Null(Registry.ClassesRoot.OpenSubKey("*\\shell\\SHash"));
-        Assert.True((bool)callPrivate("exeGen", regasm, dll));
-        Assert.False((bool)callPrivate("exeGen", regasm, "missing.dll"));
+        Assert.True((bool)callPrivate("runExe", regasm, dll));
+        Assert.False((bool)callPrivate("runExe", regasm, "missing.dll"));
         string command = (string)Registry.GetValue("HKEY_CLASSES_ROOT\\*\\shell\\SHash\\command", "", null);
         Assert.Equal("\"" + Path.Combine(dir, "SHashTool.exe") + "\" \"%1\"", command);
     }
